@@ -118,6 +118,7 @@ public class mininimPlayer : MonoBehaviour
     public void LoadScene(string name)
     {
         scene = name;
+        Time.timeScale = 1; // the pause panel's button leaves while paused; the next scene needs time running
         SceneManager.LoadScene(scene); //troca de cena
     }
 
