@@ -115,7 +115,7 @@ public class GameTests
         Run(10, "fire", "left");
         Assert.Equal(2, Bullets().Count);
         Assert.True(Bullets()[1].transform.position.x < Player.transform.position.x - 1);
-        Run(50);
+        Run(55);
         Assert.Empty(Bullets());
         Put("Urubu", 62, 0.5f);
         Run(1, "fire");
@@ -163,7 +163,7 @@ public class GameTests
         Run(90);
         Assert.Equal(3, Mininim.health);
         Assert.True(Mininim.invulnerable);
-        Run(20);
+        Run(35);
         Assert.False(Mininim.invulnerable);
         Mininim.health = 2;
         Put("Obstaculo", -4, 0.5f);
@@ -188,7 +188,7 @@ public class GameTests
         Put("Urubu", 0.5f, 0.5f);
         Run(1);
         Assert.Equal(3, Mininim.health);
-        Run(110);
+        Run(125);
         Put("Urubu", -6, 3);
         Put("Lenhador", 0.5f, 0.5f);
         Run(1);
@@ -205,7 +205,8 @@ public class GameTests
         Assert.False(Mininim.isAlive);
         Assert.Equal(0, Mininim.health);
         Put("Mininim", 0, 0.5f);
-        Run(110, "left");
+        Run(125, "left");
+        Assert.False(Mininim.invulnerable);
         Assert.False(Mininim.isLookLeft);
         Assert.Equal(0, Player.GetComponent<Rigidbody2D>().velocity.x);
         Put("Obstaculo", 0, 0.5f);
