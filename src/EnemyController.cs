@@ -52,16 +52,15 @@ public class EnemyController : MonoBehaviour
            player.position.x < transform.position.x && sprite.flipX == false){
                 flip();
            }
-
-            // The animator parameters are only updated while moving, so the animator keeps
-            // IsMoving true after the enemy stops.
-            anim.SetBool("IsMoving", IsMoving);
-            anim.SetBool("IsGrounded", isGrounded);
        }
+
+       // The animator parameters are updated every frame, so the animator sees the enemy stop.
+       anim.SetBool("IsMoving", IsMoving);
+       anim.SetBool("IsGrounded", isGrounded);
 
     }
 
-    void FixedUpdate()
+    protected virtual void FixedUpdate()
     {
         // The small 0.02 radius needs groundCheck to sit right at the feet; any collider counts as
         // ground, including this enemy's own.

@@ -14,8 +14,9 @@ public class Lenhador : EnemyController
        base.Update();
     }
 
-    void FixedUpdate()
+    protected override void FixedUpdate()
     {
+        base.FixedUpdate();
         if(IsMoving == true){
             // Only the horizontal velocity is set, so gravity still acts on the vertical axis.
             lenhadorRb.velocity = new Vector2(speed, lenhadorRb.velocity.y);

@@ -71,7 +71,8 @@ namespace UnityEngine
             velocity.y += force.y * 0.02f;
         }
 
-        // Falls with gravity and lands on the ground: a solid collider that has no Rigidbody2D.
+        // Falls with gravity and lands on the ground, a solid collider that has no Rigidbody2D, which slows it with
+        // the default friction (0.4).
         internal void Move(float dt)
         {
             velocity.y -= 9.81f * dt;
@@ -88,6 +89,7 @@ namespace UnityEngine
                 {
                     p.y = top + half;
                     velocity.y = 0;
+                    velocity.x -= Math.Clamp(velocity.x, -3.92f * dt, 3.92f * dt);
                 }
             }
             transform.position = p;
