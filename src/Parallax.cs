@@ -5,14 +5,14 @@ public class Parallax : MonoBehaviour
     public Transform background;
     public float speed;
     Transform cam;
-    Vector3 previewCamPosition;
+    Vector3 previousCamPosition;
 
 
     // Start is called before the first frame update
     void Start()
     {
         cam = Camera.main.transform;
-        previewCamPosition = cam.position;
+        previousCamPosition = cam.position;
     }
 
     // Update is called once per frame
@@ -20,7 +20,7 @@ public class Parallax : MonoBehaviour
     {
         // This is the camera movement since the last frame, negated, so the background shifts
         // against the camera.
-        float calculoPosicaoCamera = previewCamPosition.x - cam.position.x;
+        float calculoPosicaoCamera = previousCamPosition.x - cam.position.x;
 
         float parallax = background.position.x + calculoPosicaoCamera;
 
@@ -30,6 +30,6 @@ public class Parallax : MonoBehaviour
         // more apply the full offset.
         background.position = Vector3.Lerp(background.position, posicaoCenario, speed * Time.deltaTime);
 
-        previewCamPosition = cam.position;
+        previousCamPosition = cam.position;
     }
 }
