@@ -8,7 +8,7 @@ public class EnemyController : MonoBehaviour
     protected bool IsMoving;
     protected bool isGrounded;
     public float DistanceAttack;
-    protected Rigidbody2D lenhadorRb;
+    protected Rigidbody2D enemyRb;
     public Transform groundCheck;
     protected Animator anim;
     protected SpriteRenderer sprite;
@@ -17,7 +17,7 @@ public class EnemyController : MonoBehaviour
     int h;
     private void Awake()
     {
-        lenhadorRb = GetComponent<Rigidbody2D>();
+        enemyRb = GetComponent<Rigidbody2D>();
         anim = GetComponent<Animator>();
         sprite = GetComponent<SpriteRenderer>();
         // This needs an object tagged "Player" to exist at Awake, or the line throws.

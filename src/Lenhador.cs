@@ -19,7 +19,7 @@ public class Lenhador : EnemyController
         base.FixedUpdate();
         if(IsMoving == true){
             // Only the horizontal velocity is set, so gravity still acts on the vertical axis.
-            lenhadorRb.velocity = new Vector2(speed, lenhadorRb.velocity.y);
+            enemyRb.velocity = new Vector2(speed, enemyRb.velocity.y);
         }
     }
 }
